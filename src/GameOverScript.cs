@@ -14,6 +14,7 @@ public class GameOverScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        TImeLeft -= Time.deltaTime;
         if(TImeLeft < 0)
         {
             // SceneToLoad must name a scene that is in the build settings.

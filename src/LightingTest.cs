@@ -59,7 +59,7 @@ public class LightingTest : MonoBehaviour
             }
             for (int i = 0; i < tilesFade.Length; i++)
             {
-                tilesFade[i].material.color = new Color(0.8f, 0.8f, 0.8f);
+                tilesFade[i].material.color = new Color(fadeLevel, fadeLevel, fadeLevel);
             }
             
         }

@@ -32,9 +32,8 @@ public class LoadSceneOnTrigger : MonoBehaviour
                 SceneManager.LoadSceneAsync(Random.Range(4, 10));
                 LoadingScreen.SetActive(true);
             }
-            // "Exit" loads only after the knock-over. Every other name, "Random" included, also
-            // runs the else branch.
-            if(this.gameObject.name == "Exit")
+            // "Exit" loads only after the knock-over. Every other name runs the else branch.
+            else if(this.gameObject.name == "Exit")
             {
                 if (FindObjectOfType<BackroomsKnockOver>().exitAvilible)
                 {
