@@ -83,7 +83,7 @@ namespace UnityEngine
             foreach (var collider in Colliders())
             {
                 float distance = Enter(collider, origin, direction);
-                if (distance <= maxDistance)
+                if (distance >= 0 && distance <= maxDistance)
                 {
                     maxDistance = distance;
                     hitInfo = new RaycastHit { collider = collider, distance = distance, point = origin + direction * distance };
@@ -101,14 +101,14 @@ namespace UnityEngine
             {
                 if (d[i] == 0)
                 {
-                    if (o[i] < min[i] || o[i] > max[i]) return float.PositiveInfinity;
+                    if (o[i] < min[i] || o[i] > max[i]) return -1;
                     continue;
                 }
                 float a = (min[i] - o[i]) / d[i], b = (max[i] - o[i]) / d[i];
                 near = Math.Max(near, Math.Min(a, b));
                 far = Math.Min(far, Math.Max(a, b));
             }
-            return near > 0 && near <= far ? near : float.PositiveInfinity;
+            return near > 0 && near <= far ? near : -1;
         }
 
         static Collider[] Colliders() => Host.Live<Collider>().Where(c => c.enabled).ToArray();
