@@ -13,7 +13,7 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static readonly bool[] buttons = new bool[3], buttonsDown = new bool[3];
         static float mouseX, mouseY;
-        static Vector3 pointer;
+        static Vector3 pointer = new Vector3(ScreenWidth / 2, ScreenHeight / 2, 0);
 
         /// <summary>The host holds a key down; GetKeyDown sees it on the next frame.</summary>
         public static void Press(KeyCode key)
