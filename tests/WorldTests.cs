@@ -117,17 +117,21 @@ public class WorldTests : SceneTest
         Assert.Same(swing.Closed, swing.Side2.material);
     }
 
+    static LoadSceneOnTrigger WalkIntoDoor(string name)
+    {
+        var door = Box<LoadSceneOnTrigger>(name, 0, 0, 5, trigger: true);
+        (door.SceneToLoad, door.LoadingScreen) = ("WaterGame", Make("Loading"));
+        door.LoadingScreen.SetActive(false);
+        Player().transform.position = door.transform.position;
+        Host.Step(Frame);
+        return door;
+    }
+
     [Fact]
     public void NamedDoorShowsTheLoadingScreenAndLoadsItsScene()
     {
-        var screen = Make("Loading");
-        screen.SetActive(false);
-        var door = Box<LoadSceneOnTrigger>("Door", 0, 0, 5, trigger: true);
-        door.SceneToLoad = "WaterGame";
-        door.LoadingScreen = screen;
-        Player().transform.position = new Vector3(0, 0, 5);
-        Host.Step(Frame);
-        Assert.True(screen.activeSelf);
+        var door = WalkIntoDoor("Door");
+        Assert.True(door.LoadingScreen.activeSelf);
         Assert.False(door.GetComponent<Collider>().enabled);
         Assert.Equal(new[] { "WaterGame" }, loaded);
     }
@@ -135,14 +139,7 @@ public class WorldTests : SceneTest
     [Fact]
     public void RandomDoorLoadsOneBuildIndexFromFourToNineAndNothingElse()
     {
-        var screen = Make("Loading");
-        screen.SetActive(false);
-        var door = Box<LoadSceneOnTrigger>("Random", 0, 0, 5, trigger: true);
-        door.SceneToLoad = "WaterGame";
-        door.LoadingScreen = screen;
-        Player().transform.position = new Vector3(0, 0, 5);
-        Host.Step(Frame);
-        Assert.True(screen.activeSelf);
+        Assert.True(WalkIntoDoor("Random").LoadingScreen.activeSelf);
         Assert.Single(loaded);
         Assert.InRange(SceneManager.GetActiveScene().buildIndex, 4, 9);
     }
