@@ -67,10 +67,6 @@ namespace UnityEngine
         {
             "left" => KeyCode.LeftArrow,
             "right" => KeyCode.RightArrow,
-            "up" => KeyCode.UpArrow,
-            "down" => KeyCode.DownArrow,
-            "left shift" => KeyCode.LeftShift,
-            "enter" => KeyCode.KeypadEnter,
             _ => Enum.Parse<KeyCode>(name, true),
         };
 

@@ -50,8 +50,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider ? collider.transform : null;
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public class Camera : Behaviour
@@ -86,7 +84,7 @@ namespace UnityEngine
                 if (distance >= 0 && distance <= maxDistance)
                 {
                     maxDistance = distance;
-                    hitInfo = new RaycastHit { collider = collider, distance = distance, point = origin + direction * distance };
+                    hitInfo = new RaycastHit { collider = collider };
                 }
             }
             return hitInfo.collider;

@@ -74,5 +74,5 @@ public abstract class SceneTest
 
     protected static AudioClip Clip(float length) => new AudioClip { length = length };
 
-    protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 1e-3f, $"{expected} != {actual}");
+    protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 1e-3f);
 }
