@@ -19,6 +19,7 @@ public class GameOverScript : MonoBehaviour
         {
             // SceneToLoad must name a scene that is in the build settings.
             SceneManager.LoadSceneAsync(SceneToLoad);
+            enabled = false;
         }
     }
 }

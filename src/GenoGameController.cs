@@ -20,6 +20,7 @@ public class GenoGameController : MonoBehaviour
         if (TimeLeft < 0)
         {
             UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("Lobby");
+            enabled = false;
         }
         // Winning takes exactly 5 fixes. GenoScript disables each generator's collider after one
         // fix, so each generator counts once.

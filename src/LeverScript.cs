@@ -12,7 +12,7 @@ public class LeverScript : MonoBehaviour
 
     }
 
-    void FixedUpdate()
+    void Update()
     {
         RaycastHit hit;
         // Every lever script tests the same click, and the distance is measured from this lever to

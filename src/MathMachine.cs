@@ -29,12 +29,12 @@ public class MathMachine : MonoBehaviour
         solution = Num1 + Num2;
     }
 
-    void FixedUpdate()
+    void Update()
     {
         RaycastHit hit;
-        // Every machine runs this on the same click. Distance is measured to this machine, while
-        // the answer is checked against the clicked one.
-        if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) && Input.GetMouseButtonDown(0) && Vector3.Distance(playerTransform.position, transform.position) <= 20 && hit.collider != null)
+        // Every machine runs this on the same click. Distance is measured to the clicked machine,
+        // and the answer is checked against it.
+        if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) && Input.GetMouseButtonDown(0) && Vector3.Distance(playerTransform.position, hit.transform.position) <= 20 && hit.collider != null)
         {
             MathMachine machine = hit.collider.gameObject.GetComponent<MathMachine>();
             if (machine != null && !machine.Answered)
@@ -43,7 +43,7 @@ public class MathMachine : MonoBehaviour
                 if (playerTransform.GetComponent<PlayerScript>().MathMachineAnswer == machine.solution)
                 {
                     machine.Answered = true;
-                    tmp.text = Num1 + "   +   " + Num2 + "        " + machine.solution;
+                    machine.tmp.text = machine.Num1 + "   +   " + machine.Num2 + "        " + machine.solution;
                     for(int i = 0; i < machine.Balloons.Length; i++)
                     {
                         // Each balloon gets its own delay between 0.2 and 2 seconds, so the pops
@@ -52,7 +52,7 @@ public class MathMachine : MonoBehaviour
                     }
                     // Ten pop sounds play, with one spacing between 0.2 and 0.5 seconds chosen for
                     // the whole run.
-                    StartCoroutine(buzzSound.PlayMultiple(pop.SoundClip, 10, Random.Range(0.2f, 0.5f)));
+                    StartCoroutine(machine.buzzSound.PlayMultiple(machine.pop.SoundClip, 10, Random.Range(0.2f, 0.5f)));
                 }
                 else
                 {

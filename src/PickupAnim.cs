@@ -22,7 +22,7 @@ public class PickupAnim : MonoBehaviour
         tempPos = posOffset;
         // The offset is sin(t · π · frequency) · amplitude. With frequency 1 and amplitude 0.5,
         // the object moves ±0.5 over a 2-second cycle.
-        tempPos.y += Mathf.Sin(Time.fixedTime * Mathf.PI * frequency) * amplitude;
+        tempPos.y += Mathf.Sin(Time.time * Mathf.PI * frequency) * amplitude;
         transform.position = tempPos;
     }
 }

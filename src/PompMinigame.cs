@@ -31,15 +31,15 @@ public class PompMinigame : MonoBehaviour
             TimeLeft -= Time.deltaTime;
         }
 
-        // Once time is below zero, being in the room wins; otherwise the lose state shows and the
-        // lobby loads 20 seconds later.
+        // Once time is below zero, being in the room wins; otherwise the lose state shows once,
+        // hiding the room, and the lobby loads 20 seconds later.
         if(TimeLeft < 0)
         {
             if(inRoom)
             {
                 SceneManager.LoadScene("Win");
             }
-            else
+            else if(Room.gameObject.activeSelf)
             {
                 StartCoroutine(Lose());
                 AngryNOL.SetActive(true);

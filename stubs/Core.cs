@@ -186,7 +186,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float fixedTime { get; internal set; }
     }
 
     public static class Debug
@@ -232,7 +231,6 @@ namespace UnityEngine
                 frame++;
                 Time.deltaTime = Time.unscaledDeltaTime = deltaTime;
                 Time.time += deltaTime;
-                Time.fixedTime = Time.time;
                 foreach (var behaviour in Live<MonoBehaviour>().ToArray())
                 {
                     if (behaviour.isActiveAndEnabled) Begin(behaviour);
@@ -277,7 +275,7 @@ namespace UnityEngine
             objects.Clear();
             destroys.Clear();
             coroutines.Clear();
-            Time.time = Time.fixedTime = Time.deltaTime = Time.unscaledDeltaTime = 0;
+            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0;
             Cursor.lockState = CursorLockMode.None;
             Cursor.visible = true;
             PlayerPrefs.DeleteAll();

@@ -204,13 +204,13 @@ public class MinigameTests : SceneTest
     public void LeverWithinReachOpensTheGateAndWins()
     {
         Player();
+        var handle = Make("Handle", 0, 3, 20);
+        var lever = Box<LeverScript>("Lever", 0, 1, 20);
+        lever.REGLever = handle;
         var game = Add<KeyGameController>("Key Game");
         game.Gate = Add<Animator>("Gate");
         game.KeyPositions = Enumerable.Range(0, 10).Select(i => new Vector3(i, 0, 0)).ToArray();
         (game.baldi, game.Key, game.WinDelay, game.IsRandom) = (Make("Baldi"), Make("Key").transform, 2, true);
-        var handle = Make("Handle", 0, 3, 20);
-        var lever = Box<LeverScript>("Lever", 0, 1, 20);
-        lever.REGLever = handle;
         Host.Step(Frame);
         Assert.InRange(game.spawnchance, 0, 9);
         game.spawnchance = 2;
@@ -238,6 +238,8 @@ public class MinigameTests : SceneTest
     public void MathMachineTakesTheRightBalloonAndBuzzesAtAWrongOne()
     {
         var player = Player();
+        var other = Box<MathMachine>("Other machine", 10, 1, 10);
+        (other.tmp, other.playerTransform) = (Add<TextMeshPro>("Other problem"), player.transform);
         var machine = Box<MathMachine>("Machine", 0, 1, 10);
         machine.tmp = Add<TextMeshPro>("Problem");
         machine.playerTransform = player.transform;
@@ -265,6 +267,7 @@ public class MinigameTests : SceneTest
         ClickAt(balloons.First(x => x.Answer == a + b));
         ClickAt(machine);
         Assert.Equal($"{a}   +   {b}        {a + b}", machine.tmp.text);
+        Assert.EndsWith("?", other.tmp.text);
         Host.Run(2);
         Assert.All(balloons, x => Assert.False(x));
         Host.Run(4);
@@ -312,7 +315,7 @@ public class MinigameTests : SceneTest
         Host.Run(19.8f, 0.15f);
         Assert.Empty(loaded);
         Host.Run(0.3f, 0.15f);
-        Assert.Equal("Lobby", loaded.Distinct().Single());
+        Assert.Equal(new[] { "Lobby" }, loaded);
     }
 
     static WaterGame Water(float timeLeft)
