@@ -144,11 +144,10 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random generator = new System.Random();
-        static int lastSeed;
 
-        public static int seed { get => lastSeed; set => InitState(value); }
+        public static int seed { set => InitState(value); }
 
-        public static void InitState(int seed) => generator = new System.Random(lastSeed = seed);
+        public static void InitState(int seed) => generator = new System.Random(seed);
 
         /// <summary>An int from minInclusive up to, but not including, maxExclusive.</summary>
         public static int Range(int minInclusive, int maxExclusive) => minInclusive < maxExclusive ? generator.Next(minInclusive, maxExclusive) : minInclusive;
