@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 public class GameOverScript : MonoBehaviour
 {
-    private float TImeLeft;
+    private float TimeLeft;
     public string SceneToLoad;
     // Start is called before the first frame update
     void Start()
@@ -14,8 +14,8 @@ public class GameOverScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        TImeLeft -= Time.deltaTime;
-        if(TImeLeft < 0)
+        TimeLeft -= Time.deltaTime;
+        if(TimeLeft < 0)
         {
             // SceneToLoad must name a scene that is in the build settings.
             SceneManager.LoadSceneAsync(SceneToLoad);
