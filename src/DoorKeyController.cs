@@ -12,7 +12,7 @@ public class DoorKeyController : MonoBehaviour
     {
         // The chance is rolled once per scene load, and the key is shown only when the roll equals
         // 60.
-        activeChance = Mathf.RoundToInt(Random.Range(0, 61));
+        activeChance = Random.Range(0, 61);
     }
 
     // Update is called once per frame

@@ -12,7 +12,7 @@ public class FindMeGame : MonoBehaviour
     {
         // Integer Random.Range leaves out its upper bound, so every index from 0 to Length - 1 can
         // come up. Every slot must be assigned.
-        SpawnChance = Mathf.RoundToInt(Random.Range(0, SpawnPoints.Length));
+        SpawnChance = Random.Range(0, SpawnPoints.Length);
     }
 
     // Update is called once per frame

@@ -25,7 +25,7 @@ public class KeyGameController : MonoBehaviour
             Random.seed = System.DateTime.Now.Millisecond;
             // Without IsRandom, spawnchance keeps its inspector value. It indexes KeyPositions
             // every frame, so it must stay below the array's length.
-            spawnchance = Mathf.RoundToInt(Random.Range(0, KeyPositions.Length));
+            spawnchance = Random.Range(0, KeyPositions.Length);
         }
     }
 

@@ -122,7 +122,6 @@ namespace UnityEngine
         public const float PI = MathF.PI;
         public static float Sin(float f) => MathF.Sin(f);
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
-        public static int RoundToInt(float f) => (int)Math.Round(f);
     }
 
     public struct Color
