@@ -49,11 +49,11 @@ public class KeyGameController : MonoBehaviour
         // its current rotation.
         if(spawnchance < 7)
         {
-            Key.transform.rotation = Quaternion.Euler(0f, 90.00001f, 0f);
+            Key.rotation = Quaternion.Euler(0f, 90.00001f, 0f);
         }
         if(spawnchance > 6 && spawnchance != 9)
         {
-            Key.transform.rotation = Quaternion.Euler(0f, -90.00001f, 0f);
+            Key.rotation = Quaternion.Euler(0f, -90.00001f, 0f);
         }
     }
 }

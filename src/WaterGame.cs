@@ -21,7 +21,7 @@ public class WaterGame : MonoBehaviour
             SceneManager.LoadScene("WaterGame");
         }
         CountDownTEXT.text = "Time Left:" + TimeLeft.ToString("0");
-        TimeLeft -= Time.deltaTime * 1;
+        TimeLeft -= Time.deltaTime;
         if (TimeLeft < 0)
         {
             SceneManager.LoadScene("Win");
