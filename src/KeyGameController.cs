@@ -42,18 +42,18 @@ public class KeyGameController : MonoBehaviour
         // once.
         if(WinDelay <= 0)
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene("Win");
+            SceneManager.LoadScene("Win");
         }
         Key.position = KeyPositions[spawnchance];
         // Indices 0 to 6 face +90 degrees, while 7, 8 and anything above 9 face -90. Index 9 keeps
         // its current rotation.
         if(spawnchance < 7)
         {
-            Key.rotation = Quaternion.Euler(0f, 90.00001f, 0f);
+            Key.rotation = Quaternion.Euler(0f, 90f, 0f);
         }
         if(spawnchance > 6 && spawnchance != 9)
         {
-            Key.rotation = Quaternion.Euler(0f, -90.00001f, 0f);
+            Key.rotation = Quaternion.Euler(0f, -90f, 0f);
         }
     }
 }
