@@ -9,7 +9,7 @@ public class GenoScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        player = FindObjectOfType<PlayerScript>().GetComponent<Transform>();
+        player = FindObjectOfType<PlayerScript>().transform;
     }
 
     // Update is called once per frame
